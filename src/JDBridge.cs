@@ -34,17 +34,17 @@ namespace Eco.Mods.TechTree
                     new CraftingElement<IronIngotItem>(typeof(BasicCraftingEfficiencySkill), 8, BasicCraftingEfficiencySkill.MultiplicativeStrategy)
                 };
             // These skills enhance recipe table
-            var boardgameroom = new SkillModifiedValue(20, BasicCraftingSpeedSkill.MultiplicativeStrategy, typeof(BasicCraftingSpeedSkill), Localizer.Do("craft time")); // Second argument defines how skill multiple applies to value
+            var craftTime = new SkillModifiedValue(20, BasicCraftingSpeedSkill.MultiplicativeStrategy, typeof(BasicCraftingSpeedSkill), Localizer.Do("craft time")); // Second argument defines how skill multiple applies to value
             // This reads JDBridgeItem through Item.Get, so that item type must already be known
             // when this recipe is constructed.
-            SkillModifiedValueManager.AddBenefitForObject(typeof(JDBridgeRecipe), Item.Get<JDBridgeItem>().UILink(), boardgameroom); // This adds to CarpentryTable information displayed in tooltip
+            SkillModifiedValueManager.AddBenefitForObject(typeof(JDBridgeRecipe), Item.Get<JDBridgeItem>().UILink(), craftTime); // This adds to CarpentryTable information displayed in tooltip
             // This is the same benefit as above, listed under the speed skill rather than under
             // the recipe.
-            SkillModifiedValueManager.AddSkillBenefit(Item.Get<JDBridgeItem>().UILink(), boardgameroom); 
+            SkillModifiedValueManager.AddSkillBenefit(Item.Get<JDBridgeItem>().UILink(), craftTime); 
 
             // Assigning the shared value keeps the real craft time and the displayed benefit in
             // step.
-            this.CraftMinutes = boardgameroom;
+            this.CraftMinutes = craftTime;
             // The first argument is the display name of the recipe. The second ties it to this
             // recipe type.
             this.Initialize("Bridge", typeof(JDBridgeRecipe));
